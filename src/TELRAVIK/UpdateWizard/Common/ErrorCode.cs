@@ -1,0 +1,8 @@
+namespace TELRAVIK.UpdateWizard.Common
+{
+    public enum ErrorCode
+    {
+        UpdateUIUnhandledException,
+        UpdateUIThreadException
+    }
+}

@@ -1,0 +1,7 @@
+namespace TELRAVIK.UpdateWizard.Common
+{
+    public abstract class ResourceUtilsBase : IResourceUtils
+    {
+        public abstract string UpdateServiceName { get; }
+    }
+}

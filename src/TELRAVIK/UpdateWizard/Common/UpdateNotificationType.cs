@@ -1,0 +1,9 @@
+namespace TELRAVIK.UpdateWizard.Common
+{
+    public enum UpdateNotificationType
+    {
+        Incompatibility,
+        SoloXTRequired,
+        IERequired
+    }
+}
