@@ -13,7 +13,6 @@ using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraEditors.ViewInfo;
-using DevExpress.XtraEditors.Drawing;
 using DevExpress.XtraEditors.Repository;
 using StructureMap;
 

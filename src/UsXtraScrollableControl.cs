@@ -4,11 +4,7 @@ using TELRAVIK.UpdateWizard.UpdateView;
 using TELRAVIK.UpdateWizard.UpdateView.Properties;
 using DevExpress.Utils.Drawing;
 using DevExpress.XtraEditors.ViewInfo;
-using DevExpress.XtraGrid.Views.Layout.ViewInfo;
-using DevExpress.XtraGrid.Views.Layout;
-using DevExpress.XtraGrid.Views.Layout.Customization;
 using DevExpress.XtraGrid.Columns;
-using DevExpress.XtraGrid.Views.Layout.Drawing;
 using NationalInstruments.AST;
 using TELRAVIK.UpdateWizard.UpdateView.Controls;
 
