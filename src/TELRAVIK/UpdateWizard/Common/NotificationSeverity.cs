@@ -1,25 +1,26 @@
 namespace TELRAVIK.UpdateWizard.Common
 {
     /// <summary>
-    /// Ranked by declaration order: a later value is more severe. Aliases join the names that
-    /// the grid and the notification control use for the same severity.
+    /// Ranked by declaration order: a later value is more severe. The grid and the notification
+    /// control name the same severities differently (both show the same icon for them); the
+    /// aliases join those names.
     /// </summary>
     public enum NotificationSeverity
     {
         None,
-        Info,
-        Information,
-        InformationOnly = Information,
         Announcement,
         Alert,
+        Info = Alert,
         Attention,
+        Information,
+        InformationOnly = Information,
+        Warning = Information,
         Maintenance,
         Installation,
         Subscriptions,
         SoloXT = Subscriptions,
-        Warning,
         RebootRequired,
-        Incompatible,
-        Blocking
+        Blocking,
+        Incompatible = Blocking
     }
 }

@@ -1,0 +1,280 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Resources;
+using System.Windows.Forms;
+using DevExpress.XtraGrid.Views.Grid;
+using DevExpress.XtraLayout;
+using TELRAVIK.UpdateWizard.Common;
+using TELRAVIK.UpdateWizard.UpdatePresentation;
+using TELRAVIK.UpdateWizard.UpdateView;
+using TELRAVIK.UpdateWizard.UpdateView.Controls;
+using TELRAVIK.UpdateWizard.UpdateView.ListOfUpdatesViews.GridControl;
+using Xunit;
+
+namespace UpdateService.Tests
+{
+    /// <summary>
+    /// One test a job of the window, run through Main as a user starts the program.
+    /// </summary>
+    [Collection("UpdateConfig")]
+    public class JobTests
+    {
+        private static readonly ResourceManager Texts = new ResourceManager("TELRAVIK.UpdateWizard.UpdateView.Properties.Resources", typeof(UpdateServiceWindow).Assembly);
+
+        private static UsXtraGridPage Page(App app)
+        {
+            return App.Field<UsXtraGridPage>(app.Window, "usXtraGridPage");
+        }
+
+        private static GridView Grid(App app)
+        {
+            return App.Field<GridView>(App.Field<UsXtraGridView>(Page(app), "usXtraGridView1"), "gridView");
+        }
+
+        /// <summary>
+        /// The shown rows in display order.
+        /// </summary>
+        private static List<DisplayUpdate> Rows(App app)
+        {
+            return app.Ui(() => Enumerable.Range(0, Grid(app).DataRowCount).Select(i => (DisplayUpdate)Grid(app).GetRow(i)).ToList());
+        }
+
+        private static DisplayUpdate Row(App app, string id)
+        {
+            return Rows(app).Single(r => r.UpdateBase.Id == id);
+        }
+
+        private static List<string> Checked(App app)
+        {
+            return Rows(app).Where(r => r.Checked).Select(r => r.UpdateBase.Id).ToList();
+        }
+
+        /// <summary>
+        /// Focuses the update's row and presses Space, without waiting: it may ask first.
+        /// </summary>
+        private static void PressSpace(App app, string id)
+        {
+            app.Window.BeginInvoke((Action)(() =>
+            {
+                GridView grid = Grid(app);
+                grid.FocusedRowHandle = Enumerable.Range(0, grid.DataRowCount).Single(i => ((DisplayUpdate)grid.GetRow(i)).UpdateBase.Id == id);
+                UsXtraGridView view = App.Field<UsXtraGridView>(Page(app), "usXtraGridView1");
+                view.GetType().GetMethod("GridView_KeyPress", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(view, new object[] { grid, new KeyPressEventArgs(' ') });
+            }));
+        }
+
+        private static string Status(App app)
+        {
+            return app.Ui(() => App.Field<Control>(app.Window, "selectedItemStatusLabel").Text);
+        }
+
+        private static T Control<T>(App app, object owner, string name) where T : Control
+        {
+            return app.Ui(() => App.Field<T>(owner, name));
+        }
+
+        [Fact]
+        public void StartShowsTheMenusAndTheUpdatesItFoundByItself()
+        {
+            using (App app = new App().Start())
+            {
+                Assert.Equal(new[] { "File", "Edit", "Help" }, app.Ui(() => App.Controls(app.Window).OfType<MenuStrip>().Single().Items
+                    .Cast<ToolStripItem>().Select(i => i.Text.Replace("&", "")).ToArray()));
+                Assert.Empty(App.Forms().OfType<TELRAVIK.FrmSplashScreen>());
+                Assert.True(app.Ui(() => Page(app).Visible));
+                Assert.Equal(14, Rows(app).Count);
+            }
+        }
+
+        [Fact]
+        public void ReportModeShowsListAndDetailsSideBySideAndLogs()
+        {
+            string log = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".log");
+            using (App app = new App().Start("/report", "/log:" + log))
+            {
+                Assert.Equal(DevExpress.XtraLayout.Utils.LayoutType.Horizontal,
+                    app.Ui(() => App.Field<LayoutControlGroup>(Page(app), "listViewLayoutControlGroup").DefaultLayoutType));
+            }
+            Assert.NotEmpty(File.ReadAllText(log));
+        }
+
+        [Fact]
+        public void RelaunchAtTheOptionsPageChecksThenOpensThePreferences()
+        {
+            using (App app = new App())
+            {
+                app.Start("/relaunch:options");
+                app.Answer("UpdateOptionsDialog", "Cancel");
+                Assert.Equal(14, Rows(app).Count);
+            }
+        }
+
+        [Fact]
+        public void AutomaticUpdateInstallsTheCriticalUpdatesAndCloses()
+        {
+            using (App app = new App())
+            {
+                app.Start("/autoupdate");
+                Assert.True(app.Exited(60000));
+                string installed = File.ReadAllText(Path.Combine(app.DataFolder, "installed-products.xml"));
+                Assert.Contains("name=\"Acme Serial Driver\" version=\"2.0.1\"", installed);
+                Assert.Contains("name=\"Acme Designer\" version=\"2.0\"", installed);
+            }
+        }
+
+        [Fact]
+        public void CheckShowsProgressThenGroupsBySeverityAndSoftwareType()
+        {
+            using (App app = new App().Start())
+            {
+                List<string> texts = new List<string>();
+                app.Ui(() => App.Controls(App.Field<Control>(app.Window, "usXtraProgressControl")).OfType<Label>().Single()
+                    .TextChanged += (sender, e) => texts.Add(((Label)sender).Text));
+                app.Menu("File", "Check for Updates");
+                App.Wait(() => texts.Count >= 4 ? texts : null);
+                app.WaitIdle();
+
+                Assert.Equal(new[] { "CheckingForUpdates_CollectingInformation", "CheckingForUpdates_CheckingWeb", "CheckingForUpdates_ProcessingResults", "CheckingForNotifications" }
+                    .Select(Texts.GetString), texts.Take(4));
+                List<DisplayUpdate> rows = Rows(app);
+                Assert.Equal(new[] { "Urgent", "Critical", "Other" }.Select(s => Texts.GetString("UpdateListSectionTitle_" + s)), rows.Select(r => r.Severity).Distinct());
+                Assert.Equal(new[] { "Control_driverSection", "Control_moduleSection", "Control_driverSection", "Control_runTimeSection",
+                    "Control_adeSection", "Control_applicationSection", "Control_toolkitSection", "Control_driverSection", "Control_utilitySection", "Control_firmwareSection", "Control_referenceSection" }
+                    .Select(Texts.GetString), rows.Select(r => r.Severity + r.SoftwareType).Distinct().Select(g => rows.First(r => r.Severity + r.SoftwareType == g).SoftwareType));
+                Assert.Equal(Texts.GetString("UpdateIndicator_Urgent"), Row(app, "serial-2.0.1").StatusIndicator);
+                Assert.Equal(Texts.GetString("UpdateIndicator_New"), Row(app, "vision-4.1").StatusIndicator);
+                Assert.Equal("1.5 MB", Row(app, "serial-2.0.1").DisplaySize);
+                Assert.NotNull(Row(app, "motion-2.0").SeverityIcon);
+                Assert.NotEqual(DateTime.MinValue, new TELRAVIK.UpdateWizard.UpdateEngine.UpdateEngine().LastCheckDate);
+            }
+        }
+
+        [Fact]
+        public void NoUpdatesFoundWhenNothingApplies()
+        {
+            using (App app = new App())
+            {
+                File.WriteAllText(Path.Combine(app.DataFolder, "installed-products.xml"), "<installedProducts/>");
+                app.Start();
+                Assert.True(app.Ui(() => App.Controls(Page(app)).OfType<UsXtraNoUpdatesFoundControl>().Single().Visible));
+                Assert.Empty(Rows(app));
+            }
+        }
+
+        [Fact]
+        public void SelectingARowShowsItsDetailsLinkAndNotifications()
+        {
+            using (App app = new App().Start())
+            {
+                UsXtraUpdateDescription details = Control<UsXtraUpdateDescription>(app, Page(app), "usXtraUpdateDescription1");
+                PressSpaceFocusOnly(app, "examples-2.1");
+                Assert.Equal("Acme Designer Examples 2.1", Control<Control>(app, details, "titleLabelControl").Text);
+                Assert.StartsWith(Row(app, "examples-2.1").UpdateBase.Description, Control<Control>(app, details, "descriptionLabelControl").Text);
+                string title = app.Ui(() => ResourceUtils.GetNotificationTitle(Row(app, "examples-2.1").UpdateBase.Notifications.Single()));
+                Assert.Contains("Acme Designer 2.1", title);
+
+                HyperlinkControl link = Control<HyperlinkControl>(app, details, "hyperlinkControl");
+                app.Ui(() => link.GetType().GetMethod("OnClickHyperlink", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(link, new object[] { EventArgs.Empty }));
+                Assert.Contains(Row(app, "examples-2.1").UpdateBase.Url, app.Opened);
+
+                PressSpaceFocusOnly(app, "designer-2.1");
+                UsXtraNotificationControl notice = app.Ui(() => App.Controls(details).OfType<UsXtraNotificationControl>().First(n => App.Field<Button>(n, "actionButton").Visible));
+                app.Window.BeginInvoke((Action)(() => App.Field<Button>(notice, "actionButton").PerformClick()));
+                app.Answer("NotificationDescriptionDialog", "OK");
+            }
+        }
+
+        private static void PressSpaceFocusOnly(App app, string id)
+        {
+            app.Ui(() =>
+            {
+                GridView grid = Grid(app);
+                grid.FocusedRowHandle = Enumerable.Range(0, grid.DataRowCount).Single(i => ((DisplayUpdate)grid.GetRow(i)).UpdateBase.Id == id);
+            });
+        }
+
+        [Fact]
+        public void ChoosingUpdatesFollowsTheirRulesAndTheStatus()
+        {
+            using (App app = new App().Start())
+            {
+                app.Menu("Edit", "Select None");
+                App.Wait(() => Checked(app).Count == 0 ? "" : null);
+                Assert.Equal(Texts.GetString("NoItemsSelectedStatus"), Status(app));
+                Assert.False(app.Ui(() => App.Field<Control>(app.Window, "installButton").Enabled));
+
+                PressSpace(app, "signal-1.1");
+                PressSpace(app, "daq-3.2");
+                app.Answer("RequiredUpdatesMessage", "OK");
+                App.Wait(() => Checked(app).Count == 2 ? "" : null);
+                Assert.Equal(new[] { "daq-3.2", "config-1.6" }.OrderBy(i => i), Checked(app).OrderBy(i => i));
+                Assert.Equal(DisplayUpdate.CheckboxBehavior.NotAllowed, Row(app, "daq-3.1.1").UpdateCheckboxBehavior);
+                Assert.Equal(DisplayUpdate.CheckboxBehavior.SspLocked, Row(app, "signal-1.1").UpdateCheckboxBehavior);
+                Assert.Equal(string.Format(Texts.GetString("MultipleItemsSelectedStatus"), 2, "700.8 KB"), Status(app));
+                Assert.True(app.Ui(() => App.Field<Control>(app.Window, "installButton").Enabled));
+
+                // Unchecking a required update asks to uncheck its dependents; Cancel rolls back.
+                PressSpace(app, "config-1.6");
+                app.Answer("RequiredUpdatesMessage", "Cancel");
+                App.Wait(() => Checked(app).Contains("config-1.6") ? "" : null);
+                Assert.Contains("daq-3.2", Checked(app));
+
+                // Checking an update unchecks the one it disallows.
+                PressSpace(app, "motion-1.3");
+                App.Wait(() => Checked(app).Contains("motion-1.3") ? "" : null);
+                PressSpace(app, "motion-2.0");
+                app.Answer("RequiredUpdatesMessage", "OK");
+                App.Wait(() => Checked(app).Contains("motion-2.0") && !Checked(app).Contains("motion-1.3") ? "" : null);
+            }
+        }
+
+        [Fact]
+        public void SelectAllCriticalChecksExactlyTheCriticalUpdatesItMay()
+        {
+            using (App app = new App().Start())
+            {
+                app.Menu("Edit", "Select None");
+                App.Wait(() => Checked(app).Count == 0 ? "" : null);
+                app.Menu("Edit", "Select All Critical");
+                App.Wait(() => Checked(app).Count > 0 ? "" : null);
+                Assert.All(Rows(app), r => Assert.Equal(r.UpdateBase.IsCritical(), r.Checked));
+            }
+        }
+
+        [Fact]
+        public void HiddenUpdatesGoOnTheNextCheckAndComeBackOnRequest()
+        {
+            using (App app = new App().Start())
+            {
+                PressSpaceFocusOnly(app, "examples-2.1");
+                app.Ui(() => App.Field<DevExpress.XtraEditors.CheckEdit>(App.Field<UsXtraUpdateDescription>(Page(app), "usXtraUpdateDescription1"), "doNotShowCheckEdit").Checked = true);
+                app.Menu("File", "Check for Updates");
+                App.Wait(() => Rows(app).Count == 13 ? "" : null);
+                Assert.Equal(Texts.GetString("SingleUpdateHidden"), Control<Control>(app, Page(app), "updatesHiddenLabel").Text);
+
+                app.Menu("Edit", "Show Hidden Updates");
+                App.Wait(() => Rows(app).Any(r => r.UpdateBase.Id == "examples-2.1") ? "" : null);
+            }
+        }
+
+        [Fact]
+        public void ExportWritesTheListToATextFile()
+        {
+            using (App app = new App().Start())
+            {
+                string file = Path.Combine(app.DataFolder, "updates.txt");
+                app.Menu("Edit", "Export Update List");
+                app.Answer("Save As", "Save", form => App.Controls(form).OfType<ComboBox>().Single(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = file);
+                string text = App.Wait(() => File.Exists(file) ? File.ReadAllText(file) : null);
+                Assert.Contains(Texts.GetString("UpdateServiceDialogTitle"), text);
+                Assert.Contains("Acme Serial Driver 2.0.1", text);
+                Assert.Contains("1.5 MB", text);
+            }
+        }
+    }
+}
