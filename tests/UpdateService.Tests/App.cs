@@ -34,7 +34,16 @@ namespace UpdateService.Tests
             Thread thread = new Thread(() =>
             {
                 foreach (Action run in Runs.GetConsumingEnumerable())
-                    run();
+                {
+                    try
+                    {
+                        run();
+                    }
+                    catch (Exception)
+                    {
+                        // A run that failed fails its test; the next run still gets the thread.
+                    }
+                }
             });
             thread.IsBackground = true;
             thread.SetApartmentState(ApartmentState.STA);
@@ -45,11 +54,11 @@ namespace UpdateService.Tests
         /// A data folder holding the sample installed products, and an opener that records what
         /// the program asks the desktop to open.
         /// </summary>
-        public App()
+        public App(string dataFolder = null)
         {
-            DataFolder = Path.Combine(Path.GetTempPath(), "UpdateServiceTests-" + Guid.NewGuid().ToString("N"));
+            DataFolder = dataFolder ?? Path.Combine(Path.GetTempPath(), "UpdateServiceTests-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(DataFolder);
-            File.Copy(Path.Combine(Server, "installed-products.xml"), Path.Combine(DataFolder, "installed-products.xml"));
+            File.Copy(Path.Combine(Server, "installed-products.xml"), Path.Combine(DataFolder, "installed-products.xml"), true);
             string opener = Path.Combine(DataFolder, "open.sh");
             File.WriteAllText(opener, "#!/bin/sh\necho \"$1\" >> \"" + Path.Combine(DataFolder, "opened.txt") + "\"\n");
             System.Diagnostics.Process.Start("chmod", "+x \"" + opener + "\"").WaitForExit();
@@ -151,12 +160,10 @@ namespace UpdateService.Tests
         public Form Answer(string dialog, string button, Action<Form> before = null)
         {
             Form form = Wait(() => Forms().FirstOrDefault(f => f != Window && f.Visible && (f.Text == dialog || f.GetType().Name == dialog)));
-            form.Invoke((Action)(() =>
-            {
-                if (before != null)
-                    before(form);
-                Controls(form).OfType<Button>().First(b => b.Visible && b.Text.Replace("&", "") == button).PerformClick();
-            }));
+            if (before != null)
+                form.Invoke((Action)(() => before(form)));
+            // Not waited for: the button may open another dialog.
+            form.BeginInvoke((Action)(() => Controls(form).OfType<Button>().First(b => b.Visible && b.Text.Replace("&", "") == button).PerformClick()));
             return form;
         }
 

@@ -276,5 +276,311 @@ namespace UpdateService.Tests
                 Assert.Contains("1.5 MB", text);
             }
         }
+
+        private static void Click(App app, Control owner, string button)
+        {
+            app.Window.BeginInvoke((Action)(() => App.Field<Button>(owner, button).PerformClick()));
+        }
+
+        private static string Installed(App app)
+        {
+            return File.ReadAllText(Path.Combine(app.DataFolder, "installed-products.xml"));
+        }
+
+        [Fact]
+        public void InstallDownloadsHidesTheWindowRecordsTheVersionAndChecksAgain()
+        {
+            using (App app = new App().Start())
+            {
+                app.Menu("Edit", "Select None");
+                App.Wait(() => Checked(app).Count == 0 ? "" : null);
+                PressSpace(app, "designer-2.0.1");
+                App.Wait(() => Checked(app).Count == 1 ? "" : null);
+                bool hidden = false;
+                app.Ui(() => app.Window.VisibleChanged += (sender, e) => hidden |= !app.Window.Visible);
+
+                Click(app, app.Window, "installButton");
+                App.Wait(() => Rows(app).Count == 13 ? "" : null);
+                app.WaitIdle();
+
+                Assert.True(hidden);
+                Assert.Contains("name=\"Acme Designer\" version=\"2.0.1\"", Installed(app));
+                Assert.NotEqual(DateTime.MinValue, new TELRAVIK.UpdateWizard.UpdateEngine.UpdateEngine().LastInstallDate);
+            }
+        }
+
+        [Fact]
+        public void ClosingDuringADownloadAsksAndNoKeepsItRunning()
+        {
+            using (SlowServer server = new SlowServer())
+            using (App app = new App())
+            {
+                UpdateConfig.ServerUrl = server.Url;
+                app.Start();
+                app.Menu("Edit", "Select None");
+                App.Wait(() => Checked(app).Count == 0 ? "" : null);
+                PressSpace(app, "serial-2.0.1");
+                App.Wait(() => Checked(app).Count == 1 ? "" : null);
+                Click(app, app.Window, "installButton");
+                app.Answer("MessageBoxForm", "Yes");
+                App.Wait(() => app.Ui(() => app.Window.Presenter.IsDownloading()) ? "" : null);
+
+                app.Window.BeginInvoke((Action)(() => app.Window.Close()));
+                app.Answer("ConfirmExitDialog", "No");
+                Assert.True(app.Ui(() => app.Window.Visible && app.Window.Presenter.IsDownloading()));
+
+                app.Window.BeginInvoke((Action)(() => app.Window.Close()));
+                app.Answer("ConfirmExitDialog", "Yes");
+                Assert.True(app.Exited(20000));
+                Assert.False(File.Exists(Path.Combine(app.DataFolder, "Downloads", "serial-2.0.1.zip")));
+            }
+        }
+
+        [Fact]
+        public void TheNewerUpdateServiceIsOfferedAndInstalledFromTheBar()
+        {
+            using (App app = new App().Start())
+            {
+                UsXtraNotificationControl bar = Control<UsXtraNotificationControl>(app, app.Window, "usXtraNotificationControl");
+                Assert.True(app.Ui(() => bar.Visible && Page(app).Visible));
+                Assert.Equal(Texts.GetString("UserNotification_SelfUpdateOptional"), app.Ui(() => App.Field<Control>(bar, "titleLabelControl").Text));
+
+                Click(app, bar, "actionButton");
+                App.Wait(() => Installed(app).Contains("name=\"Update Service\" version=\"2.1\"") ? "" : null);
+                App.Wait(() => app.Ui(() => !bar.Visible && Page(app).Visible) ? "" : null);
+            }
+        }
+
+        [Fact]
+        public void ViewOnlyAccessInformsWithoutInstalling()
+        {
+            using (App app = new App())
+            {
+                UpdateConfig.AccessMode = AccessMode.View;
+                app.Start();
+                UsXtraNotificationControl bar = Control<UsXtraNotificationControl>(app, app.Window, "usXtraNotificationControl");
+                Assert.True(app.Ui(() => bar.Visible));
+                Assert.False(app.Ui(() => App.Field<Button>(bar, "actionButton").Visible || App.Field<Control>(app.Window, "installButton").Visible));
+                Assert.All(Rows(app), r => Assert.Equal(DisplayUpdate.CheckboxBehavior.NotAllowed, r.UpdateCheckboxBehavior == DisplayUpdate.CheckboxBehavior.SspLocked ? DisplayUpdate.CheckboxBehavior.NotAllowed : r.UpdateCheckboxBehavior));
+            }
+        }
+
+        [Fact]
+        public void CacheAccessAllowsOnlyCriticalUpdates()
+        {
+            using (App app = new App())
+            {
+                UpdateConfig.AccessMode = AccessMode.Cache;
+                app.Start();
+                Assert.All(Rows(app).Where(r => !r.SspLocked && r.UpdateBase.CanBeDownloaded && !r.DisabledDueToInclusion),
+                    r => Assert.Equal(r.UpdateBase.IsCritical(), r.UpdateCheckboxBehavior == DisplayUpdate.CheckboxBehavior.Allowed));
+            }
+        }
+
+        [Fact]
+        public void AnUnreachableServerShowsTheErrorAndTryAgainChecksAgain()
+        {
+            using (App app = new App())
+            {
+                string server = UpdateConfig.ServerUrl;
+                UpdateConfig.ServerUrl = "http://127.0.0.1:1/";
+                app.Start();
+                UsXtraNotificationControl bar = Control<UsXtraNotificationControl>(app, app.Window, "usXtraNotificationControl");
+                Assert.Equal(Texts.GetString("UserNotification_NetworkError"), app.Ui(() => App.Field<Control>(bar, "titleLabelControl").Text));
+                Assert.False(app.Ui(() => Page(app).Visible));
+
+                UpdateConfig.ServerUrl = server;
+                Click(app, bar, "actionButton");
+                App.Wait(() => Rows(app).Count == 14 ? "" : null);
+            }
+        }
+
+        [Fact]
+        public void PreferencesAreSavedScheduledAndShownAgain()
+        {
+            using (App app = new App().Start())
+            {
+                app.Menu("File", "Preferences");
+                app.Answer("UpdateOptionsDialog", "OK", dialog =>
+                {
+                    App.Field<CheckBox>(dialog, "optionsEnableScheduledChecking").Checked = true;
+                    Select(App.Field<ComboBox>(dialog, "dayDropDown"), (int)OptionsScheduleDays.Monday);
+                    Select(App.Field<ComboBox>(dialog, "hourDropDown"), 9);
+                });
+                SchedulableTask task = App.Wait(() => new TaskScheduler().GetScheduledTaskInfo(UpdateConstants.ScheduledTaskName));
+                Assert.Equal(ScheduledExecutionFrequency.OnWeekly, task.Frequency);
+                Assert.Equal(DayOfWeek.Monday, task.NextExecutionDate.Value.DayOfWeek);
+                Assert.Equal(9, task.NextExecutionDate.Value.Hour);
+
+                // Reopened, it shows what was saved; Cancel after a change asks first.
+                app.Menu("File", "Preferences");
+                Form reopened = app.Answer("UpdateOptionsDialog", "Cancel", dialog =>
+                {
+                    Assert.True(App.Field<CheckBox>(dialog, "optionsEnableScheduledChecking").Checked);
+                    Assert.Equal(1, ((DropDownItem)App.Field<ComboBox>(dialog, "dayDropDown").SelectedItem).Number);
+                    Assert.Equal(9, ((DropDownItem)App.Field<ComboBox>(dialog, "hourDropDown").SelectedItem).Number);
+                    Select(App.Field<ComboBox>(dialog, "hourDropDown"), 10);
+                });
+                app.Answer("MessageBoxForm", "Yes");
+                App.Wait(() => reopened.IsDisposed || !reopened.Visible ? "" : null);
+                Assert.Equal(9, StructureMap.ObjectFactory.GetInstance<IUpdateOptions>().ScheduleHour);
+            }
+        }
+
+        private static void Select(ComboBox box, int number)
+        {
+            box.SelectedItem = box.Items.Cast<DropDownItem>().Single(i => i.Number == number);
+        }
+
+        [Fact]
+        public void AboutShowsTheVersionAndTheDates()
+        {
+            using (App app = new App().Start())
+            {
+                app.Menu("Help", "About Update Service");
+                Form about = App.Wait(() => App.Forms().FirstOrDefault(f => f.GetType().Name == "UpdateServiceAboutBox" && f.Visible));
+                about.Invoke((Action)(() =>
+                {
+                    Assert.Equal(UpdateConstants.UpdateServiceVersionLong.ToString(), App.Field<Label>(about, "versionTextLabel").Text);
+                    Assert.Equal(new TELRAVIK.UpdateWizard.UpdateEngine.UpdateEngine().LastCheckDate.ToString("g"), App.Field<Label>(about, "mostRecentCheckText").Text);
+                    Assert.Equal(Texts.GetString("Control_mostRecentInstallText"), App.Field<Label>(about, "mostRecentInstallText").Text);
+                    about.Close();
+                }));
+            }
+        }
+
+        [Fact]
+        public void HelpOpensTheShippedPagesAndTheWebPage()
+        {
+            using (App app = new App().Start())
+            {
+                app.Menu("Help", "Contents");
+                app.Menu("Help", "Privacy Policy");
+                app.Menu("Help", "Drivers and Updates on updates.example");
+                string[] opened = App.Wait(() => app.Opened.Split('\n').Length > 3 ? app.Opened.Split('\n') : null);
+                Assert.EndsWith(Path.Combine("Help", "index.html"), opened[0]);
+                Assert.EndsWith(Path.Combine("Help", "US_Privacy.html"), opened[1]);
+                Assert.Equal(Texts.GetString("DriversAndUpdatesUrl"), opened[2]);
+                Assert.True(File.Exists(opened[0]) && File.Exists(opened[1]));
+            }
+        }
+
+        [Fact]
+        public void TheWindowLayoutComesBackNextRun()
+        {
+            Rectangle bounds = new Rectangle(40, 50, 700, 520);
+            string folder;
+            using (App app = new App().Start())
+            {
+                app.Ui(() => app.Window.Bounds = bounds);
+                folder = app.DataFolder;
+            }
+            using (App app = new App(folder).Start())
+            {
+                Assert.Equal(bounds, app.Ui(() => app.Window.Bounds));
+                app.Ui(() => app.Window.WindowState = FormWindowState.Maximized);
+            }
+            using (App app = new App(folder).Start())
+            {
+                Assert.Equal(FormWindowState.Maximized, app.Ui(() => app.Window.WindowState));
+            }
+        }
+
+        [Fact]
+        public void ASecondStartOpensNoSecondWindow()
+        {
+            using (App app = new App().Start())
+            {
+                System.Diagnostics.Process second = System.Diagnostics.Process.Start("mono", "\"" + typeof(UpdateServiceWindow).Assembly.Location + "\"");
+                Assert.True(second.WaitForExit(30000));
+                Assert.Equal(1, App.Forms().OfType<UpdateServiceWindow>().Count());
+            }
+        }
+
+        [Fact]
+        public void AnUnexpectedErrorIsReportedAndShown()
+        {
+            using (App app = new App().Start())
+            {
+                // Damaged local data makes the next check fail where nothing expects it.
+                File.WriteAllText(Path.Combine(app.DataFolder, "installed-products.xml"), "<installedProducts>");
+                MenuStrip menu = app.Ui(() => App.Controls(app.Window).OfType<MenuStrip>().Single());
+                ToolStripMenuItem file = app.Ui(() => (ToolStripMenuItem)menu.Items[0]);
+                MouseClick(app.Ui(() => menu.PointToScreen(Center(file.Bounds))));
+                ToolStripItem check = App.Wait(() => app.Ui(() => file.DropDown.Visible ? file.DropDownItems[0] : null));
+                MouseClick(app.Ui(() => file.DropDown.PointToScreen(Center(check.Bounds))));
+
+                // Every earlier run of Main in this process added its handler too; each asks once.
+                app.Answer(Texts.GetString("Error_Unknown_Title"), "OK");
+                while (!app.Exited(1000))
+                    app.Answer(Texts.GetString("Error_Unknown_Title"), "OK");
+                string reports = Path.Combine(app.DataFolder, "ErrorReports");
+                Assert.Contains("XmlException", File.ReadAllText(Directory.GetFiles(reports).First()));
+            }
+        }
+
+        private static Point Center(Rectangle bounds)
+        {
+            return new Point(bounds.X + bounds.Width / 2, bounds.Y + bounds.Height / 2);
+        }
+
+        /// <summary>
+        /// A real click through the display, so the program handles it as a user's.
+        /// </summary>
+        private static void MouseClick(Point point)
+        {
+            System.Diagnostics.Process.Start("xdotool", "mousemove " + point.X + " " + point.Y + " click 1").WaitForExit();
+        }
+
+        /// <summary>
+        /// Serves the update server stand-in on 127.0.0.1, packages slowly enough to close the
+        /// window during a download.
+        /// </summary>
+        private class SlowServer : IDisposable
+        {
+            private readonly System.Net.HttpListener listener = new System.Net.HttpListener();
+
+            public SlowServer()
+            {
+                System.Net.Sockets.TcpListener probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+                probe.Start();
+                Url = "http://127.0.0.1:" + ((System.Net.IPEndPoint)probe.LocalEndpoint).Port + "/";
+                probe.Stop();
+                listener.Prefixes.Add(Url);
+                listener.Start();
+                new System.Threading.Thread(Serve) { IsBackground = true }.Start();
+            }
+
+            public string Url { get; private set; }
+
+            private void Serve()
+            {
+                try
+                {
+                    while (true)
+                    {
+                        System.Net.HttpListenerContext context = listener.GetContext();
+                        byte[] data = File.ReadAllBytes(Path.Combine(App.Server, context.Request.Url.AbsolutePath.TrimStart('/')));
+                        context.Response.ContentLength64 = data.Length;
+                        for (int offset = 0; offset < data.Length; offset += 8192)
+                        {
+                            context.Response.OutputStream.Write(data, offset, Math.Min(8192, data.Length - offset));
+                            if (data.Length > 100000)
+                                System.Threading.Thread.Sleep(40);
+                        }
+                        context.Response.Close();
+                    }
+                }
+                catch (Exception)
+                {
+                    // Stopped, or the client went away.
+                }
+            }
+
+            public void Dispose()
+            {
+                listener.Close();
+            }
+        }
     }
 }
