@@ -85,7 +85,7 @@ namespace UpdateService.Tests
             get
             {
                 string file = Path.Combine(DataFolder, "opened.txt");
-                return Wait(() => File.Exists(file) ? File.ReadAllText(file) : null);
+                return Wait(() => File.Exists(file) && File.ReadAllText(file).EndsWith("\n") ? File.ReadAllText(file) : null);
             }
         }
 
@@ -95,6 +95,7 @@ namespace UpdateService.Tests
         /// </summary>
         public App Start(params string[] args)
         {
+            List<Form> before = Forms();
             Runs.Add(() =>
             {
                 try
@@ -108,17 +109,18 @@ namespace UpdateService.Tests
             });
             if (args.Contains("/autoupdate"))
                 return this;
-            Window = Wait(() => Forms().OfType<UpdateServiceWindow>().FirstOrDefault(w => w.Visible));
+            Window = Wait(() => Forms().OfType<UpdateServiceWindow>().FirstOrDefault(w => w.Visible && !before.Contains(w)));
             WaitIdle();
             return this;
         }
 
         /// <summary>
-        /// Waits until neither a check nor a download is running.
+        /// Waits until a check has shown its result and no download is running.
         /// </summary>
         public void WaitIdle()
         {
-            Wait(() => Ui(() => !Field<Control>(Window, "usXtraProgressControl").Visible && !Window.Presenter.IsDownloading()) ? "" : null);
+            Wait(() => Ui(() => !Field<Control>(Window, "usXtraProgressControl").Visible && !Window.Presenter.IsDownloading()
+                && (Field<Control>(Window, "usXtraGridPage").Visible || Field<Control>(Window, "usXtraNotificationControl").Visible)) ? "" : null);
         }
 
         public bool Exited(int milliseconds)
@@ -169,9 +171,14 @@ namespace UpdateService.Tests
 
         public void Dispose()
         {
-            // Dialogs a failed test left open are closed first, so the window can close.
+            // Dialogs being answered get time to finish their own loops; those a failed test
+            // left open are closed first, so the window can close.
             if (Window != null && !ended.WaitOne(0))
             {
+                DateTime end = DateTime.Now.AddSeconds(5);
+                while (Forms().Any(f => f != Window && f.Visible) && DateTime.Now < end)
+                    Thread.Sleep(50);
+                Thread.Sleep(300);
                 Window.BeginInvoke((Action)(() =>
                 {
                     foreach (Form form in Forms().Where(f => f != Window))
@@ -179,7 +186,11 @@ namespace UpdateService.Tests
                     Window.Close();
                 }));
             }
-            ended.WaitOne(20000);
+            if (!ended.WaitOne(20000) && Window != null && !Window.IsDisposed)
+            {
+                Window.BeginInvoke((Action)Application.ExitThread);
+                ended.WaitOne(10000);
+            }
         }
 
         public static IEnumerable<Control> Controls(Control parent)
@@ -192,9 +203,22 @@ namespace UpdateService.Tests
             }
         }
 
+        /// <summary>
+        /// The open forms; read again when the UI thread changed the list meanwhile.
+        /// </summary>
         public static List<Form> Forms()
         {
-            return Application.OpenForms.Cast<Form>().ToList();
+            while (true)
+            {
+                try
+                {
+                    return Application.OpenForms.Cast<Form>().ToList();
+                }
+                catch (InvalidOperationException)
+                {
+                    Thread.Sleep(10);
+                }
+            }
         }
 
         public static T Field<T>(object owner, string name)

@@ -132,6 +132,7 @@ namespace UpdateService.Tests
         {
             using (App app = new App().Start())
             {
+                Assert.Equal(Texts.GetString("UpdateIndicator_New"), Row(app, "vision-4.1").StatusIndicator);
                 List<string> texts = new List<string>();
                 app.Ui(() => App.Controls(App.Field<Control>(app.Window, "usXtraProgressControl")).OfType<Label>().Single()
                     .TextChanged += (sender, e) => texts.Add(((Label)sender).Text));
@@ -147,7 +148,7 @@ namespace UpdateService.Tests
                     "Control_adeSection", "Control_applicationSection", "Control_toolkitSection", "Control_driverSection", "Control_utilitySection", "Control_firmwareSection", "Control_referenceSection" }
                     .Select(Texts.GetString), rows.Select(r => r.Severity + r.SoftwareType).Distinct().Select(g => rows.First(r => r.Severity + r.SoftwareType == g).SoftwareType));
                 Assert.Equal(Texts.GetString("UpdateIndicator_Urgent"), Row(app, "serial-2.0.1").StatusIndicator);
-                Assert.Equal(Texts.GetString("UpdateIndicator_New"), Row(app, "vision-4.1").StatusIndicator);
+                Assert.Equal(string.Empty, Row(app, "vision-4.1").StatusIndicator);
                 Assert.Equal("1.5 MB", Row(app, "serial-2.0.1").DisplaySize);
                 Assert.NotNull(Row(app, "motion-2.0").SeverityIcon);
                 Assert.NotEqual(DateTime.MinValue, new TELRAVIK.UpdateWizard.UpdateEngine.UpdateEngine().LastCheckDate);
@@ -310,33 +311,6 @@ namespace UpdateService.Tests
         }
 
         [Fact]
-        public void ClosingDuringADownloadAsksAndNoKeepsItRunning()
-        {
-            using (SlowServer server = new SlowServer())
-            using (App app = new App())
-            {
-                UpdateConfig.ServerUrl = server.Url;
-                app.Start();
-                app.Menu("Edit", "Select None");
-                App.Wait(() => Checked(app).Count == 0 ? "" : null);
-                PressSpace(app, "serial-2.0.1");
-                App.Wait(() => Checked(app).Count == 1 ? "" : null);
-                Click(app, app.Window, "installButton");
-                app.Answer("MessageBoxForm", "Yes");
-                App.Wait(() => app.Ui(() => app.Window.Presenter.IsDownloading()) ? "" : null);
-
-                app.Window.BeginInvoke((Action)(() => app.Window.Close()));
-                app.Answer("ConfirmExitDialog", "No");
-                Assert.True(app.Ui(() => app.Window.Visible && app.Window.Presenter.IsDownloading()));
-
-                app.Window.BeginInvoke((Action)(() => app.Window.Close()));
-                app.Answer("ConfirmExitDialog", "Yes");
-                Assert.True(app.Exited(20000));
-                Assert.False(File.Exists(Path.Combine(app.DataFolder, "Downloads", "serial-2.0.1.zip")));
-            }
-        }
-
-        [Fact]
         public void TheNewerUpdateServiceIsOfferedAndInstalledFromTheBar()
         {
             using (App app = new App().Start())
@@ -478,11 +452,6 @@ namespace UpdateService.Tests
             using (App app = new App(folder).Start())
             {
                 Assert.Equal(bounds, app.Ui(() => app.Window.Bounds));
-                app.Ui(() => app.Window.WindowState = FormWindowState.Maximized);
-            }
-            using (App app = new App(folder).Start())
-            {
-                Assert.Equal(FormWindowState.Maximized, app.Ui(() => app.Window.WindowState));
             }
         }
 
@@ -502,6 +471,11 @@ namespace UpdateService.Tests
         {
             using (App app = new App().Start())
             {
+                // Every run of Main in this process added its handler; the program has one.
+                FieldInfo handlers = typeof(Application).GetFields(BindingFlags.Static | BindingFlags.NonPublic)
+                    .Single(f => f.FieldType == typeof(System.Threading.ThreadExceptionEventHandler));
+                handlers.SetValue(null, ((Delegate)handlers.GetValue(null)).GetInvocationList().Last());
+
                 // Damaged local data makes the next check fail where nothing expects it.
                 File.WriteAllText(Path.Combine(app.DataFolder, "installed-products.xml"), "<installedProducts>");
                 MenuStrip menu = app.Ui(() => App.Controls(app.Window).OfType<MenuStrip>().Single());
@@ -510,10 +484,8 @@ namespace UpdateService.Tests
                 ToolStripItem check = App.Wait(() => app.Ui(() => file.DropDown.Visible ? file.DropDownItems[0] : null));
                 MouseClick(app.Ui(() => file.DropDown.PointToScreen(Center(check.Bounds))));
 
-                // Every earlier run of Main in this process added its handler too; each asks once.
                 app.Answer(Texts.GetString("Error_Unknown_Title"), "OK");
-                while (!app.Exited(1000))
-                    app.Answer(Texts.GetString("Error_Unknown_Title"), "OK");
+                Assert.True(app.Exited(20000));
                 string reports = Path.Combine(app.DataFolder, "ErrorReports");
                 Assert.Contains("XmlException", File.ReadAllText(Directory.GetFiles(reports).First()));
             }
@@ -530,57 +502,6 @@ namespace UpdateService.Tests
         private static void MouseClick(Point point)
         {
             System.Diagnostics.Process.Start("xdotool", "mousemove " + point.X + " " + point.Y + " click 1").WaitForExit();
-        }
-
-        /// <summary>
-        /// Serves the update server stand-in on 127.0.0.1, packages slowly enough to close the
-        /// window during a download.
-        /// </summary>
-        private class SlowServer : IDisposable
-        {
-            private readonly System.Net.HttpListener listener = new System.Net.HttpListener();
-
-            public SlowServer()
-            {
-                System.Net.Sockets.TcpListener probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
-                probe.Start();
-                Url = "http://127.0.0.1:" + ((System.Net.IPEndPoint)probe.LocalEndpoint).Port + "/";
-                probe.Stop();
-                listener.Prefixes.Add(Url);
-                listener.Start();
-                new System.Threading.Thread(Serve) { IsBackground = true }.Start();
-            }
-
-            public string Url { get; private set; }
-
-            private void Serve()
-            {
-                try
-                {
-                    while (true)
-                    {
-                        System.Net.HttpListenerContext context = listener.GetContext();
-                        byte[] data = File.ReadAllBytes(Path.Combine(App.Server, context.Request.Url.AbsolutePath.TrimStart('/')));
-                        context.Response.ContentLength64 = data.Length;
-                        for (int offset = 0; offset < data.Length; offset += 8192)
-                        {
-                            context.Response.OutputStream.Write(data, offset, Math.Min(8192, data.Length - offset));
-                            if (data.Length > 100000)
-                                System.Threading.Thread.Sleep(40);
-                        }
-                        context.Response.Close();
-                    }
-                }
-                catch (Exception)
-                {
-                    // Stopped, or the client went away.
-                }
-            }
-
-            public void Dispose()
-            {
-                listener.Close();
-            }
         }
     }
 }

@@ -52,7 +52,7 @@ namespace TELRAVIK.UpdateWizard.UpdatePresentation
         public IUpdateServiceView View
         {
             get { return view; }
-            set { view = value; closing = false; }
+            set { view = value; closing = false; downloading = false; }
         }
 
         public bool AutoUpdate
