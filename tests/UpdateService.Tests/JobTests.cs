@@ -460,8 +460,10 @@ namespace UpdateService.Tests
         {
             using (App app = new App().Start())
             {
-                System.Diagnostics.Process second = System.Diagnostics.Process.Start("mono", "\"" + typeof(UpdateServiceWindow).Assembly.Location + "\"");
+                string exe = new Uri(typeof(UpdateServiceWindow).Assembly.CodeBase).LocalPath;
+                System.Diagnostics.Process second = System.Diagnostics.Process.Start("mono", "\"" + exe + "\"");
                 Assert.True(second.WaitForExit(30000));
+                Assert.Equal(0, second.ExitCode);
                 Assert.Equal(1, App.Forms().OfType<UpdateServiceWindow>().Count());
             }
         }
