@@ -196,6 +196,7 @@ namespace DevExpress.XtraEditors
             {
                 format.Alignment = StringAlignment.Center;
                 format.LineAlignment = StringAlignment.Center;
+                format.HotkeyPrefix = System.Drawing.Text.HotkeyPrefix.Show;
                 pevent.Graphics.DrawString(Text, Font, brush, r, format);
             }
         }
