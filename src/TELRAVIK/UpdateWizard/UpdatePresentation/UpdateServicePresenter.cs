@@ -273,19 +273,20 @@ namespace TELRAVIK.UpdateWizard.UpdatePresentation
             engine.CheckForNotifications(updates);
 
             IListOfUpdatesPageView pageView = Page.View;
+            DateTime? expiry = engine.GetSspExpirationDate();
+            int browserVersion = engine.GetInstalledIEVersion();
             foreach (UpdateBase update in updates)
             {
                 update.Hidden = options.HiddenUpdates.Contains(update.Id);
                 update.Displayed = options.DisplayedUpdates.Contains(update.Id);
                 if (!engine.IsUserEntitledToUpdate(update))
                 {
-                    DateTime? expiry = engine.GetSspExpirationDate();
                     if (expiry.HasValue)
                         pageView.AddSspExpiredWarningToUpdate(update, expiry.Value);
                     else
                         pageView.AddSspNotFoundWarningToUpdate(update);
                 }
-                if (update.RequiredIEVersion > engine.GetInstalledIEVersion())
+                if (update.RequiredIEVersion > browserVersion)
                     pageView.AddIERequiredWarningToUpdate(update, update.RequiredIEVersion);
             }
             logger.Log("Updates found", updates.Count.ToString());
