@@ -134,6 +134,13 @@ namespace UpdateService.Tests
             // Shown only when the product it names is installed.
             Assert.Single(Find(updates, "daq-3.2").Notifications);
             Assert.Empty(Find(updates, "vision-4.1").Notifications);
+
+            // Resolved, so not attached, once none of its resolving updates is left to install.
+            engine = CheckedEngine("<product name='Acme Designer' version='2.0'/><product name='Acme Runtime Engine' version='2.0.2'/>"
+                + "<product name='Signal Toolkit' version='1.0'/>");
+            updates = engine.ProcessResults();
+            engine.CheckForNotifications(updates);
+            Assert.Equal(new[] { Find(updates, "signal-1.1") }, Find(updates, "designer-2.1").Notifications.Single().ResolvingUpdates);
         }
 
         [Fact]

@@ -176,8 +176,11 @@ namespace TELRAVIK.UpdateWizard.UpdateEngine
             {
                 UpdateBase update;
                 string ifInstalled = Text(entry, "ifInstalled");
+                List<UpdateBase> resolving = Linked(entry, "resolvedBy", byId);
+                // Resolved once none of the updates it names is left to install.
                 if (!byId.TryGetValue(Text(entry, "update"), out update)
-                    || (ifInstalled.Length > 0 && FindProduct(Installed, ifInstalled) == null))
+                    || (ifInstalled.Length > 0 && FindProduct(Installed, ifInstalled) == null)
+                    || (resolving.Count == 0 && Ids(entry, "resolvedBy").Any()))
                     continue;
 
                 Notification notification = new Notification(UpdateNotificationType.Incompatibility);
@@ -191,7 +194,7 @@ namespace TELRAVIK.UpdateWizard.UpdateEngine
                 notification.ProductMaxVersion = (string)entry.Attribute("maxVersion");
                 notification.ProductAndEarlier = (bool?)entry.Attribute("earlier") ?? false;
                 notification.ProductAndLater = (bool?)entry.Attribute("later") ?? false;
-                notification.ResolvingUpdates.AddRange(Linked(entry, "resolvedBy", byId));
+                notification.ResolvingUpdates.AddRange(resolving);
                 update.Notifications.Add(notification);
             }
         }
