@@ -233,11 +233,11 @@ namespace TELRAVIK.UpdateWizard.UpdateView
             options.UpdateSelection = (OptionsUpdateSelection) ((DropDownItem)updateActionsDropDown.SelectedItem).Number;
 
             IBackgroundChecker checker = ObjectFactory.GetInstance<IBackgroundChecker>();
-            // Close is called only when the checker reports success. The update selection is not
-            // passed to the checker.
+            // The dialog closes with OK only when the checker reports success. The update selection
+            // is not passed to the checker.
             if (checker.ScheduleBackgroundChecking(options.ScheduledChecking, options.ScheduleDay, options.ScheduleHour))
             {
-                Close();
+                DialogResult = DialogResult.OK;
             }
         }
         
@@ -299,7 +299,6 @@ namespace TELRAVIK.UpdateWizard.UpdateView
             // okButton
             // 
             okButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
-            okButton.DialogResult = DialogResult.OK;
             okButton.Location = new System.Drawing.Point(326, 157);
             okButton.Name = "okButton";
             okButton.Size = new System.Drawing.Size(75, 23);

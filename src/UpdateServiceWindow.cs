@@ -440,8 +440,8 @@ namespace TELRAVIK.UpdateWizard.UpdateView
 
 		public void HideUserNotification()
 		{
-			this.tableLayoutPanel1.RowStyles[1].SizeType = SizeType.Absolute;
-			this.tableLayoutPanel1.RowStyles[1].Height = 0.0f;
+			this.tableLayoutPanel1.RowStyles[0].SizeType = SizeType.Absolute;
+			this.tableLayoutPanel1.RowStyles[0].Height = 0.0f;
 			this.usXtraNotificationControl.Visible = false;
 		}
 

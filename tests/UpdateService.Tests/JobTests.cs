@@ -235,6 +235,31 @@ namespace UpdateService.Tests
         }
 
         [Fact]
+        public void UpdatesIncludedThroughAChainOfInclusionsAreDisabled()
+        {
+            using (App app = new App())
+            {
+                // daq-3.1.1 is included by daq-3.2, daq-3.2 by serial-2.0.1 and serial-2.0.1 by daq-3.1.1.
+                string server = Path.Combine(app.DataFolder, "server");
+                Directory.CreateDirectory(server);
+                File.WriteAllText(Path.Combine(server, "catalog.xml"), File.ReadAllText(Path.Combine(App.Server, "catalog.xml"))
+                    .Replace("id=\"daq-3.2\"", "id=\"daq-3.2\" includedBy=\"serial-2.0.1\"")
+                    .Replace("id=\"serial-2.0.1\"", "id=\"serial-2.0.1\" includedBy=\"daq-3.1.1\""));
+                UpdateConfig.ServerUrl = new Uri(server + "/").AbsoluteUri;
+                app.Start();
+                app.Menu("Edit", "Select None");
+                App.Wait(() => Checked(app).Count == 0 ? "" : null);
+                PressSpace(app, "serial-2.0.1");
+                App.Wait(() => Checked(app).Count == 1 ? "" : null);
+
+                Assert.True(Row(app, "daq-3.1.1").DisabledDueToInclusion);
+                Assert.True(Row(app, "daq-3.2").DisabledDueToInclusion);
+                // The checked update found in its own chain stays checked and enabled.
+                Assert.False(Row(app, "serial-2.0.1").DisabledDueToInclusion);
+            }
+        }
+
+        [Fact]
         public void SelectAllCriticalChecksExactlyTheCriticalUpdatesItMay()
         {
             using (App app = new App().Start())
@@ -374,13 +399,21 @@ namespace UpdateService.Tests
         {
             using (App app = new App().Start())
             {
+                // While the task can't be written, OK leaves the dialog open.
+                string tasks = Path.Combine(app.DataFolder, "scheduled-tasks.xml");
+                Directory.CreateDirectory(tasks);
                 app.Menu("File", "Preferences");
-                app.Answer("UpdateOptionsDialog", "OK", dialog =>
+                Form options = app.Answer("UpdateOptionsDialog", "OK", dialog =>
                 {
                     App.Field<CheckBox>(dialog, "optionsEnableScheduledChecking").Checked = true;
                     Select(App.Field<ComboBox>(dialog, "dayDropDown"), (int)OptionsScheduleDays.Monday);
                     Select(App.Field<ComboBox>(dialog, "hourDropDown"), 9);
                 });
+                options.Invoke((Action)(() => { }));
+                System.Threading.Thread.Sleep(500);
+                Assert.True(app.Ui(() => options.Visible));
+                Directory.Delete(tasks);
+                app.Answer("UpdateOptionsDialog", "OK");
                 SchedulableTask task = App.Wait(() => new TaskScheduler().GetScheduledTaskInfo(UpdateConstants.ScheduledTaskName));
                 Assert.Equal(ScheduledExecutionFrequency.OnWeekly, task.Frequency);
                 Assert.Equal(DayOfWeek.Monday, task.NextExecutionDate.Value.DayOfWeek);

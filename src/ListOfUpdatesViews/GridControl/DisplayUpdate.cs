@@ -22,10 +22,10 @@ namespace TELRAVIK.UpdateWizard.UpdateView.ListOfUpdatesViews.GridControl
 
             severity = UpdateBase.Severity;
             softwareType = UpdateBase.SoftwareType;
-            this.updateChecked = updateChecked;
             // A user not entitled to the update starts locked, and a locked row can never be
             // checked.
             sspLocked = !userEntitledToUpdate;
+            Checked = updateChecked;
             DisabledDueToInclusion = false;
             CanHide = canHide;            
 

@@ -322,7 +322,7 @@ namespace TELRAVIK.UpdateWizard.UpdateView.ListOfUpdatesViews.GridControl
                 // it, we should leave it checked.  Otherwise set its disabled state.
                 if (controlsQueued.Contains(updateControl))
                 {
-                    updateControl.DisabledDueToInclusion = updateControl.Checked;
+                    updateControl.DisabledDueToInclusion = !updateControl.Checked;
                 }
                 else
                 {
@@ -347,13 +347,10 @@ namespace TELRAVIK.UpdateWizard.UpdateView.ListOfUpdatesViews.GridControl
         /// </summary>
         private bool ShouldDisableIfIncluded(DisplayUpdate updateControl, ref List<DisplayUpdate> processedUpdates)
         {
-            if (processedUpdates.Contains(updateControl))
-                return false;
-
             foreach (UpdateBase inclusiveUpdate in updateControl.UpdateBase.InclusiveUpdates)
             {
                 DisplayUpdate inclusiveUpdateControl = GetControlForUpdate(inclusiveUpdate);
-                if (inclusiveUpdateControl != null)
+                if (inclusiveUpdateControl != null && !processedUpdates.Contains(inclusiveUpdateControl))
                 {
                     processedUpdates.Add(inclusiveUpdateControl);
 

@@ -411,7 +411,7 @@ namespace TELRAVIK.UpdateWizard.UpdateView.ListOfUpdatesViews.GridControl
             if (rowLevel == 0)   // for the section groups
             {
                 e.Appearance.ForeColor = Color.Black;   // set the text color (among other things)
-                e.Graphics.DrawLine(new Pen(Color.LightGray, 1), 0, 3, e.Info.Bounds.Width, 3);  // draw a line at 3 pixels from the top, ie the gray separator between sections
+                e.Graphics.DrawLine(Pens.LightGray, e.Info.Bounds.Left, e.Info.Bounds.Top + 3, e.Info.Bounds.Right, e.Info.Bounds.Top + 3);  // draw a line at 3 pixels from the top, ie the gray separator between sections
             }
             else   // for the grouped headers
             {

@@ -298,7 +298,8 @@ namespace TELRAVIK.UpdateWizard.UpdateView.ListOfUpdatesViews.GridControl
                 // shows.
                 if (update.UpdateBase.ChainedUpdates.Count > 0)
                 {
-                    chainedUpdatesGroupControl.Controls.Clear();
+                    while (chainedUpdatesGroupControl.Controls.Count > 0)
+                        chainedUpdatesGroupControl.Controls[0].Dispose();
                     foreach (UpdateBase ub in update.UpdateBase.ChainedUpdates)
                     {
                         LabelControl l = new LabelControl();
@@ -318,7 +319,8 @@ namespace TELRAVIK.UpdateWizard.UpdateView.ListOfUpdatesViews.GridControl
 
                 if (update.UpdateBase.Notifications.Count > 0)
                 {
-                    notificationsGroupControl.Controls.Clear();
+                    while (notificationsGroupControl.Controls.Count > 0)
+                        notificationsGroupControl.Controls[0].Dispose();
                     foreach (Notification n in update.UpdateBase.Notifications)
                     {
                         UsXtraNotificationControl uc = new UsXtraNotificationControl();
