@@ -129,8 +129,7 @@ namespace TELRAVIK.UpdateWizard.UpdateView
             bool isElevated = 0 != (elements & UIElements.Elevation); // Determines if we have 'shield elevation' ability
 
             //Start Update
-            SimpleButton ctlInstallButton = this.installButton;
-            ctlInstallButton.Visible = isElevated && ((UIElements.StartInstall & elements) != UIElements.None );
+            this.installButton.Visible = isElevated && ((UIElements.StartInstall & elements) != UIElements.None );
 
             this.selectedItemStatusLabel.Visible = isElevated && ((UIElements.SelectedItems & elements) != UIElements.None);
             this.exportListBarButtonItem.Enabled = isElevated && (UIElements.ExportList & elements) != UIElements.None;

@@ -416,7 +416,7 @@ namespace TELRAVIK.UpdateWizard.UpdateView.ListOfUpdatesViews.GridControl
             else   // for the grouped headers
             {
                 e.Appearance.ForeColor = Color.Blue;
-                e.Appearance.Font = new Font(e.Appearance.Font.FontFamily, (float)8.25);
+                e.Appearance.Font = new Font(e.Appearance.Font.FontFamily, 8.25f);
             }
         }
 
@@ -566,7 +566,7 @@ namespace TELRAVIK.UpdateWizard.UpdateView.ListOfUpdatesViews.GridControl
 
         private void GridView_MouseDown(object sender, MouseEventArgs e)
         {
-            GridHitInfo info = gridView.CalcHitInfo((e as DevExpress.Utils.DXMouseEventArgs).Location);
+            GridHitInfo info = gridView.CalcHitInfo(e.Location);
             // Only clicks on a data cell in the check column toggle. Clicks on group rows or other
             // cells fall through.
             if (info.HitTest == GridHitTest.RowCell

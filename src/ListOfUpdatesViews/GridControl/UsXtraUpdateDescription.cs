@@ -307,7 +307,6 @@ namespace TELRAVIK.UpdateWizard.UpdateView.ListOfUpdatesViews.GridControl
                         l.Dock = DockStyle.Top;
                         l.AutoSizeMode = DevExpress.XtraEditors.LabelAutoSizeMode.Vertical;
                         l.Padding = new System.Windows.Forms.Padding(10, 2, 0, 2);
-                        int labelHeight = l.Height;
                         chainedUpdatesGroupControl.Controls.Add(l);
                     }
                     chainedUpdatesGroupControl.Visible = true;

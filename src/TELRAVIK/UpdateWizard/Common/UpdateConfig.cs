@@ -63,8 +63,7 @@ namespace TELRAVIK.UpdateWizard.Common
 
         private static string Setting(string key, string defaultValue)
         {
-            string value = ConfigurationManager.AppSettings[key];
-            return value ?? defaultValue;
+            return ConfigurationManager.AppSettings[key] ?? defaultValue;
         }
     }
 }
