@@ -138,10 +138,10 @@ namespace TELRAVIK.UpdateWizard.UpdateView
                 switch (scheduleInfo.Frequency)
                 {
                     case ScheduledExecutionFrequency.OnDaily:
-                    // Any frequency other than weekly, including unknown ones, is shown as the
-                    // value 7.
+                    // Any frequency other than weekly, including unknown ones, is shown as every
+                    // day.
                     default:
-                        SetDropDownItem(dayDropDown, 7);
+                        SetDropDownItem(dayDropDown, (int)OptionsScheduleDays.EveryDay);
                         break;
                     case ScheduledExecutionFrequency.OnWeekly:
                         SetDropDownItem(dayDropDown, (int)scheduleInfo.NextExecutionDate.Value.DayOfWeek);

@@ -510,9 +510,7 @@ namespace TELRAVIK.UpdateWizard.UpdateView.ListOfUpdatesViews.GridControl
         /// arguments.</param>
         private void gridView_CustomDrawCell(object sender, RowCellCustomDrawEventArgs e)
         {
-            // AbsoluteIndex 2 is colIndicator because of the column order in Columns.AddRange.
-            // Reordering the columns there makes this styling apply to a different column.
-            if (e.Column.AbsoluteIndex == 2)
+            if (e.Column == colIndicator)
             {
                 string indicatorValue = e.CellValue as string;
                 // An empty indicator gets the default font. Only the New and Urgent resource texts
