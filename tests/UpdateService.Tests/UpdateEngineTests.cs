@@ -182,10 +182,10 @@ namespace UpdateService.Tests
         [Fact]
         public void UnusableServerThrowsUpdateServerException()
         {
-            string badXml = UpdateConfig.GetDataFile("bad");
-            Directory.CreateDirectory(badXml);
-            File.WriteAllText(Path.Combine(badXml, "catalog.xml"), "<html><body>Not found");
-            string[] servers = { "http://127.0.0.1:1/", new Uri(UpdateConfig.GetDataFile("none") + "/").AbsoluteUri, new Uri(badXml + "/").AbsoluteUri };
+            string badServer = UpdateConfig.GetDataFile("bad");
+            Directory.CreateDirectory(badServer);
+            File.WriteAllText(Path.Combine(badServer, "catalog.xml"), "<html><body>Not found");
+            string[] servers = { "http://127.0.0.1:1/", new Uri(UpdateConfig.GetDataFile("none") + "/").AbsoluteUri, new Uri(badServer + "/").AbsoluteUri };
 
             foreach (string server in servers)
             {

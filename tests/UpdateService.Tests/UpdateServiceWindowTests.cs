@@ -18,10 +18,10 @@ using Xunit;
 namespace UpdateService.Tests
 {
     /// <summary>
-    /// One test a job of the window, run through Main as a user starts the program.
+    /// One test per thing a user does with the window, run through Main as a user starts the program.
     /// </summary>
     [Collection("UpdateConfig")]
-    public class JobTests
+    public class UpdateServiceWindowTests
     {
         private static readonly ResourceManager Texts = new ResourceManager("TELRAVIK.UpdateWizard.UpdateView.Properties.Resources", typeof(UpdateServiceWindow).Assembly);
 
@@ -173,7 +173,7 @@ namespace UpdateService.Tests
             using (App app = new App().Start())
             {
                 UsXtraUpdateDescription details = Control<UsXtraUpdateDescription>(app, Page(app), "usXtraUpdateDescription1");
-                PressSpaceFocusOnly(app, "examples-2.1");
+                FocusRow(app, "examples-2.1");
                 Assert.Equal("Acme Designer Examples 2.1", Control<Control>(app, details, "titleLabelControl").Text);
                 Assert.StartsWith(Row(app, "examples-2.1").UpdateBase.Description, Control<Control>(app, details, "descriptionLabelControl").Text);
                 string title = app.Ui(() => ResourceUtils.GetNotificationTitle(Row(app, "examples-2.1").UpdateBase.Notifications.Single()));
@@ -183,14 +183,14 @@ namespace UpdateService.Tests
                 app.Ui(() => link.GetType().GetMethod("OnClickHyperlink", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(link, new object[] { EventArgs.Empty }));
                 Assert.Contains(Row(app, "examples-2.1").UpdateBase.Url, app.Opened);
 
-                PressSpaceFocusOnly(app, "designer-2.1");
+                FocusRow(app, "designer-2.1");
                 UsXtraNotificationControl notice = app.Ui(() => App.Controls(details).OfType<UsXtraNotificationControl>().First(n => App.Field<Button>(n, "actionButton").Visible));
                 app.Window.BeginInvoke((Action)(() => App.Field<Button>(notice, "actionButton").PerformClick()));
                 app.Answer("NotificationDescriptionDialog", "OK");
             }
         }
 
-        private static void PressSpaceFocusOnly(App app, string id)
+        private static void FocusRow(App app, string id)
         {
             app.Ui(() =>
             {
@@ -277,7 +277,7 @@ namespace UpdateService.Tests
         {
             using (App app = new App().Start())
             {
-                PressSpaceFocusOnly(app, "examples-2.1");
+                FocusRow(app, "examples-2.1");
                 app.Ui(() => App.Field<DevExpress.XtraEditors.CheckEdit>(App.Field<UsXtraUpdateDescription>(Page(app), "usXtraUpdateDescription1"), "doNotShowCheckEdit").Checked = true);
                 app.Menu("File", "Check for Updates");
                 App.Wait(() => Rows(app).Count == 13 ? "" : null);
