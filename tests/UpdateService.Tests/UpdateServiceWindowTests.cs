@@ -210,20 +210,23 @@ namespace UpdateService.Tests
                 Assert.False(app.Ui(() => App.Field<Control>(app.Window, "installButton").Enabled));
 
                 PressSpace(app, "signal-1.1");
+                PressSpace(app, "daq-3.1.1");
                 PressSpace(app, "daq-3.2");
                 app.Answer("RequiredUpdatesMessage", "OK");
-                App.Wait(() => Checked(app).Count == 2 ? "" : null);
-                Assert.Equal(new[] { "daq-3.2", "config-1.6" }.OrderBy(i => i), Checked(app).OrderBy(i => i));
+                App.Wait(() => Checked(app).Count == 3 ? "" : null);
+                Assert.Equal(new[] { "daq-3.1.1", "daq-3.2", "config-1.6" }.OrderBy(i => i), Checked(app).OrderBy(i => i));
                 Assert.Equal(DisplayUpdate.CheckboxBehavior.NotAllowed, Row(app, "daq-3.1.1").UpdateCheckboxBehavior);
                 Assert.Equal(DisplayUpdate.CheckboxBehavior.SspLocked, Row(app, "signal-1.1").UpdateCheckboxBehavior);
                 Assert.Equal(string.Format(Texts.GetString("MultipleItemsSelectedStatus"), 2, "700.8 KB"), Status(app));
                 Assert.True(app.Ui(() => App.Field<Control>(app.Window, "installButton").Enabled));
 
-                // Unchecking a required update asks to uncheck its dependents; Cancel rolls back.
+                // Unchecking a required update asks to uncheck its dependents; Cancel rolls back,
+                // an included row's check too.
                 PressSpace(app, "config-1.6");
                 app.Answer("RequiredUpdatesMessage", "Cancel");
                 App.Wait(() => Checked(app).Contains("config-1.6") ? "" : null);
                 Assert.Contains("daq-3.2", Checked(app));
+                Assert.Contains("daq-3.1.1", Checked(app));
 
                 // Checking an update unchecks the one it disallows.
                 PressSpace(app, "motion-1.3");
@@ -285,6 +288,8 @@ namespace UpdateService.Tests
 
                 app.Menu("Edit", "Show Hidden Updates");
                 App.Wait(() => Rows(app).Any(r => r.UpdateBase.Id == "examples-2.1") ? "" : null);
+                // The other rows keep their checks, the one included by daq-3.2 too.
+                Assert.True(Row(app, "daq-3.1.1").Checked);
             }
         }
 

@@ -170,6 +170,19 @@ namespace TELRAVIK.UpdateWizard.UpdateView.ListOfUpdatesViews.GridControl
             return usXtraGridView1.GetCheckedUpdates(includeChainedUpdates);
         }
 
+        /// <summary>
+        /// Unlike GetCheckedUpdates, this also returns the checked rows that are disabled because a
+        /// checked update includes them, so a snapshot of it keeps every row's check state.
+        /// </summary>
+        public IEnumerable<UpdateBase> GetCheckedUpdatesWithIncluded()
+        {
+            foreach (DisplayUpdate updateControl in usXtraGridView1.GetDisplayUpdates())
+            {
+                if (updateControl.Checked)
+                    yield return updateControl.UpdateBase;
+            }
+        }
+
         public bool IsAnyUpdateChecked()
         {
             return usXtraGridView1.IsAnyUpdateChecked();
@@ -401,8 +414,9 @@ namespace TELRAVIK.UpdateWizard.UpdateView.ListOfUpdatesViews.GridControl
             try
             {
                 // Snapshot taken before any rule is applied; chained updates are left out so the
-                // rollback compares only directly listed rows.
-                List<UpdateBase> oldCheckedUpdates = new List<UpdateBase>(this.GetCheckedUpdates(false));
+                // rollback compares only directly listed rows, and included rows are kept so they
+                // get their own check state back.
+                List<UpdateBase> oldCheckedUpdates = new List<UpdateBase>(this.GetCheckedUpdatesWithIncluded());
 
                 foreach (UpdateBase update in updates)
                 {

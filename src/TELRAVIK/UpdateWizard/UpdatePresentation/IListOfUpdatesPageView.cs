@@ -21,6 +21,8 @@ namespace TELRAVIK.UpdateWizard.UpdatePresentation
 
         IEnumerable<UpdateBase> GetCheckedUpdates(bool includeChainedUpdates);
 
+        IEnumerable<UpdateBase> GetCheckedUpdatesWithIncluded();
+
         bool IsAnyUpdateChecked();
 
         bool DisplayWarningMessages(IEnumerable<Notification> enumerable);

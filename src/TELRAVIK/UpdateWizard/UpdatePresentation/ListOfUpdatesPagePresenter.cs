@@ -60,13 +60,13 @@ namespace TELRAVIK.UpdateWizard.UpdatePresentation
         {
             SaveHiddenUpdates();
 
-            // A refresh of the same list keeps the user's check states.
+            // A refresh of the same list keeps the user's check states, included rows' too.
             HashSet<string> wasShown = new HashSet<string>();
             HashSet<string> wasChecked = new HashSet<string>();
             if (!newList)
             {
                 wasShown.UnionWith(shownUpdates.Select(u => u.Id));
-                wasChecked.UnionWith(View.GetCheckedUpdates(false).Select(u => u.Id));
+                wasChecked.UnionWith(View.GetCheckedUpdatesWithIncluded().Select(u => u.Id));
             }
             newList = false;
 
