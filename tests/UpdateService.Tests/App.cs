@@ -161,7 +161,9 @@ namespace UpdateService.Tests
         /// </summary>
         public Form Answer(string dialog, string button, Action<Form> before = null)
         {
-            Form form = Wait(() => Forms().FirstOrDefault(f => f != Window && f.Visible && (f.Text == dialog || f.GetType().Name == dialog)));
+            // Under Mono a dialog is Visible before its Load has run; InvokeRequired turns true
+            // only after it, and from then on Invoke runs on the dialog's own thread.
+            Form form = Wait(() => Forms().FirstOrDefault(f => f != Window && f.Visible && f.InvokeRequired && (f.Text == dialog || f.GetType().Name == dialog)));
             if (before != null)
                 form.Invoke((Action)(() => before(form)));
             // Not waited for: the button may open another dialog.
